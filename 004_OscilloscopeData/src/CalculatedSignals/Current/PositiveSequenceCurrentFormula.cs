@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using System.Numerics;
+using ChartData;
+using Oscilloscope.Data.Properties;
+
+namespace Oscilloscope.Data.CalculatedSignals.Current
+{
+	public class PositiveSequenceCurrentFormula : CalculatedSignalFormula
+	{
+		#region Константы
+
+		private readonly string mSectionName;
+		private readonly bool mConjugate;
+		private readonly string[] CorrectNameInputValue = { "Ia", "Ib", "Ic" };
+		private readonly string mFormulaImageLatex = "{\\mathop I\\limits^ \\cdot  _1} = \\frac{1}{3}({\\mathop I\\limits^ \\cdot  _a} + a \\cdot {\\mathop I\\limits^ \\cdot  _b} + {a^2} \\cdot {\\mathop I\\limits^ \\cdot  _c})";
+
+		#endregion
+
+		#region Конструкторы
+
+		public PositiveSequenceCurrentFormula(string sectionName = null, bool conjugate = false)
+		{
+			mSectionName = sectionName;
+			mConjugate = conjugate;
+			mUnit = Resources.PositiveSequenceCurrentFormulaUnit;
+			mFriendlyName = Resources.PositiveSequenceCurrentFormulaFriendlyName;
+			mShortName = Resources.PositiveSequenceCurrentFormulaShortName;
+			mFormulaImageName = Resources.PositiveSequenceCurrentFormulaImageName;
+			//
+			// Формула: ([{\mathop I\limits^ \cdot  _1}= \frac{1}{3}({\mathop I\limits^ \cdot  _a} + a \cdot {\mathop I\limits^ \cdot  _b} + {a^2} \cdot {\mathop I\limits^ \cdot  _c})
+			//
+		}
+
+		#endregion
+
+		#region Методы
+
+		public override DataPointComplex Calculate(Dictionary<string, DataPointComplex> values)
+		{
+			string correctedName = mSectionName;
+			if (string.IsNullOrEmpty(correctedName))
+			{
+				correctedName = string.Empty;
+			}
+			else
+			{
+				correctedName = (correctedName + ".");
+			}
+
+			if (!IsInputDataCorrect(correctedName, values, CorrectNameInputValue))
+			{
+				mErorInputValue = true;
+				return null;
+			}
+			mErorInputValue = false;
+			Complex i0 = values[correctedName + "Ia"].A1;
+			Complex i1 = values[correctedName + "Ib"].A1;
+			Complex i2 = values[correctedName + "Ic"].A1;
+			// Conjugating all three phasors reverses their rotation sense, which effectively turns
+			// this sum into the negative-sequence formula.
+			if (mConjugate)
+			{
+				i0 = Complex.Conjugate(i0);
+				i1 = Complex.Conjugate(i1);
+				i2 = Complex.Conjugate(i2);
+			}
+
+			// The angles 2π/3 and 4π/3 are a and a² in the symmetrical-components transform;
+			// example: balanced Ib = 1∠-120° rotated by +120° lines up with Ia.
+			Complex i1M = i1 * Complex.FromPolarCoordinates(1, 2.0943951023931953);
+			Complex i2M = i2 * Complex.FromPolarCoordinates(1, 4.1887902047863905);
+			Complex result = i0 + i1M + i2M;
+
+			// Dividing by 3 makes a balanced set Ia = 1∠0, Ib = 1∠-120°, Ic = 1∠120° give exactly
+			// Ia.
+			return MakeDataPointComplex(values, correctedName + "Ia", result / 3);
+		}
+
+		#endregion
+	}
+}

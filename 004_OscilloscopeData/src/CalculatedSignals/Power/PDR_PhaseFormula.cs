@@ -1,0 +1,147 @@
+using ChartData;
+using Oscilloscope.Data.CalculatedSignals.Current;
+using Oscilloscope.Data.CalculatedSignals.Voltage;
+using Oscilloscope.Data.Properties;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Numerics;
+
+namespace Oscilloscope.Data.CalculatedSignals.Power
+{
+	/// <summary>
+	/// Phase power-direction value: the phase current turned against the line voltage opposite that
+	/// phase, where the line voltage is taken from both busbar sections. The result phase is
+	/// I.Phase - U.Phase - 90°.
+	/// </summary>
+	public class PDR_PhaseFormula : CalculatedSignalFormula
+	{
+		public enum TypeBlock
+		{
+			[Description("Фазные напряжения")]
+			Phases = 1,
+			[Description("Сигнал")]
+			Signal
+		}
+
+		public enum TypePhasePDR
+		{
+			[Description("A/BC")]
+			A_BC = 1,
+			[Description("B/CA")]
+			B_CA,
+			[Description("C/AB")]
+			C_AB
+		}
+
+		private readonly string mFormulaImageLatex;
+
+		private int mCountPointPeriod;
+		private int mPointCount;
+		private double[,,] mCoefficientDFT;
+
+		private readonly string[] CorrectNameInputValue = new[] { "PhasePowerPDR", "SectionNumber", "Ia", "Ib", "Ic", "1.Ua", "1.Ub", "1.Uc", "2.Ua", "2.Ub", "2.Uc", "kp", "dFi" };
+
+		private CalculatedSignalFormula Uab_1, Ubc_1, Uca_1, Uab_2, Ubc_2, Uca_2, Ulin_1, Ulin_2;
+
+		public PDR_PhaseFormula(int countPointPeriod, int pointCount, double[,,] coefficientDFT)
+		{
+			mCountPointPeriod = countPointPeriod;
+			mPointCount = pointCount;
+			mCoefficientDFT = coefficientDFT;
+
+			Uab_1 = new LineVoltageFormula(mCountPointPeriod, mPointCount, mCoefficientDFT, 1, "1");
+			Ubc_1 = new LineVoltageFormula(mCountPointPeriod, mPointCount, mCoefficientDFT, 2, "1");
+			Uca_1 = new LineVoltageFormula(mCountPointPeriod, mPointCount, mCoefficientDFT, 3, "1");
+			Uab_2 = new LineVoltageFormula(mCountPointPeriod, mPointCount, mCoefficientDFT, 1, "2");
+			Ubc_2 = new LineVoltageFormula(mCountPointPeriod, mPointCount, mCoefficientDFT, 2, "2");
+			Uca_2 = new LineVoltageFormula(mCountPointPeriod, mPointCount, mCoefficientDFT, 3, "2");
+
+			mUnit = Resources.PDR_PhaseFormulaUnit;
+			mFriendlyName = Resources.PDR_PhaseFormulaFriendlyName;
+			mShortName = Resources.PDR_PhaseFormulaShortName;
+			mFormulaImageName = Resources.PDR_PhaseFormulaImageName;
+			mFormulaImageLatex = @"{\mathop {PDR}\limits^ \cdot  _{A,\,1bus}} = \frac{{({{\mathop U\limits^ }_{BC,\,1bus}} + {k_{connect}} \cdot {{\mathop U\limits^ }_{BC,\,2bus}} \cdot {e^{j \cdot \frac{{\Delta \varphi }}{2}}}) \cdot {{\mathop I\limits^* }_{A,\,1bus}} \cdot {e^{ - {{90}^^\circ }}}}}{{\left| {{{\mathop U\limits^ }_{BC,\,1bus}} + {k_p} \cdot {{\mathop U\limits^ }_{BC,\,2bus}}} \right|}}";
+		}
+
+		public override DataPointComplex Calculate(Dictionary<string, DataPointComplex> values)
+		{
+			if (!IsInputDataCorrect(string.Empty, values, CorrectNameInputValue))
+			{
+				mErorInputValue = true;
+				return null;
+			}
+			mErorInputValue = false;
+
+			// PhasePowerPDR picks the phase. 1 pairs Ia with Ubc, 2 pairs Ib with Uca and 3 pairs
+			// Ic with Uab. Any other value leaves Ulin_1 and Ulin_2 as they were after the
+			// previous call, and they are null before the first valid one.
+			var phase = (int)values["PhasePowerPDR"].A1.Real;
+			var I = values["Ia"].A1;
+			switch (phase)
+			{
+				case 1: I = values["Ia"].A1;
+					Ulin_1 = Ubc_1;
+					Ulin_2 = Ubc_2;
+					break;
+				case 2: I = values["Ib"].A1;
+					Ulin_1 = Uca_1;
+					Ulin_2 = Uca_2;
+					break;
+				case 3: I = values["Ic"].A1;
+					Ulin_1 = Uab_1;
+					Ulin_2 = Uab_2;
+					break;
+			}
+
+			var Ua = Ulin_1.Calculate(values).A1;
+			var Ub = Ulin_2.Calculate(values).A1;
+
+			var sectionNumber = (int)values["SectionNumber"].A1.Real;
+			var delta_fi = 0.0;
+
+			// The half-angle correction is applied only when dFi is exactly 1. It also needs the
+			// own-section voltage to exceed 5% of the other section's voltage, so the phase of a
+			// near-zero phasor is not trusted.
+			if (values["dFi"].A1.Real == 1)
+			{
+				if (sectionNumber == 1)
+				{
+					// The difference is wrapped into (-π, π] before halving, so the correction
+					// always lies within ±π/2. For example, own phase 170° and other phase -170°
+					// give a raw 340°, which wraps to -20° and gives a correction of -10°.
+					if (Ua.Magnitude > 0.05 * Ub.Magnitude)
+						delta_fi = ToCorrectAngleRange(Ua.Phase - Ub.Phase, +Math.PI, -Math.PI) / 2;
+					else delta_fi = 0;
+				}
+				else if (sectionNumber == 2)
+				{
+					if (Ub.Magnitude > 0.05 * Ua.Magnitude)
+						delta_fi = ToCorrectAngleRange(Ub.Phase - Ua.Phase, +Math.PI, -Math.PI) / 2;
+					else delta_fi = 0;
+				}
+			}
+
+			var k = values["kp"].A1.Real;
+			var U = new Complex(0, 0);
+
+			// The sum gives the own section weight 1 and the other section weight kp. A
+			// SectionNumber other than 1 or 2 leaves U at zero, so its phase is 0.
+			if (delta_fi == 0)
+				if (sectionNumber == 1) U = Ua + Ub * k;
+				else if (sectionNumber == 2) U = Ub + Ua * k;
+
+			if ((delta_fi != 0) && (sectionNumber == 1))
+				U = Ua + Ub * k * Complex.FromPolarCoordinates(1, delta_fi);
+			else if ((delta_fi != 0) && (sectionNumber == 2))
+				U = Ub + Ua * k * Complex.FromPolarCoordinates(1, delta_fi);
+
+			// The output is keyed to Ia and keeps only the current's magnitude; U contributes its
+			// phase alone.
+			return MakeDataPointComplex(
+				values,
+				"Ia",
+				Complex.FromPolarCoordinates(I.Magnitude, I.Phase - U.Phase - (Math.PI / 2)));
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using OxyPlot;
+using OxyPlot.Series;
+using System.Linq;
+using Oscilloscope.Common;
+
+namespace Oscilloscope.Data.FreqSignals
+{
+    /// <summary>
+    /// Turns a harmonic spectrum into chart columns, optionally scaled as a percentage of the
+    /// largest harmonic.
+    /// </summary>
+    public static class FreqPointsBuilder
+    {
+        public static ColumnItem[] BuildFreqPoints(DataPoint[] inputSignalPoints, int closestPointIndex, int countPointPeriod, bool isPercent, double[,,] coefficientDFT, int maxHarmonicCount)
+        {
+            double[] arrayFreqPoints = OscMath.CalcFreqPoints(inputSignalPoints, closestPointIndex, countPointPeriod, coefficientDFT, maxHarmonicCount);
+
+            ColumnItem[] freqPoints = new ColumnItem[arrayFreqPoints.Length];
+
+            // Max throws on an empty spectrum; in percent mode every column is divided by this
+            // largest harmonic, so a zero maximum yields NaN columns.
+            double max = arrayFreqPoints.Max(p => p);
+
+            for (int j = 0; j < arrayFreqPoints.Length; j++)
+            {
+                if (isPercent)
+                {
+                    // Example: harmonics 2.0 and 0.5 give 100 and 25.
+                    freqPoints[j] = new ColumnItem(arrayFreqPoints[j] / max * 100.0, -1);
+                }
+                else
+                {
+                    freqPoints[j] = new ColumnItem(arrayFreqPoints[j], -1);
+                }
+            }
+
+            return freqPoints;
+        }
+    }
+}
