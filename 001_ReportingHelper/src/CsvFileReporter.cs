@@ -1,6 +1,7 @@
 using CsvHelper;
 using CsvHelper.Configuration;
 using OxyPlot;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -22,7 +23,7 @@ namespace ReportingHelper
             // empty array still writes both header rows.
             if (!string.IsNullOrWhiteSpace(fileName) && (points != null))
             {
-                CsvConfiguration csvConfig = new CsvConfiguration();
+                CsvConfiguration csvConfig = new CsvConfiguration(CultureInfo.CurrentCulture);
                 csvConfig.Encoding = Encoding.UTF8;
                 csvConfig.Delimiter = ";";
 

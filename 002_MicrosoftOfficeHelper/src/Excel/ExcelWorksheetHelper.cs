@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -55,7 +56,7 @@ namespace MicrosoftOfficeHelper.Excel
         /// </summary>
         public static void ExportToCvs(string filePath, string[][] rows)
         {
-            var csvCfg = new CsvConfiguration();
+            var csvCfg = new CsvConfiguration(CultureInfo.CurrentCulture);
             // UTF-8 is set on the configuration and passed to the stream writer as well, so both
             // agree on the encoding.
             csvCfg.Encoding = Encoding.UTF8;
