@@ -2,7 +2,7 @@ using System.IO;
 using System.Text;
 using Ude;
 
-namespace Oscilloscope.Data
+namespace Oscilloscope.Data.Helpers
 {
     internal static class EncodingHelper
     {

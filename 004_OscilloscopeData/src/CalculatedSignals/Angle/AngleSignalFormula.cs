@@ -4,7 +4,7 @@ using System.Numerics;
 using Oscilloscope.Common;
 using Oscilloscope.Data.CalculatedSignals.Voltage;
 using Oscilloscope.Data.Properties;
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 
 namespace Oscilloscope.Data.CalculatedSignals.Angle
 {

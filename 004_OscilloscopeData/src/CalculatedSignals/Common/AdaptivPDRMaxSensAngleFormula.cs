@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Numerics;
 using Oscilloscope.Common;
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 using Oscilloscope.Data.Properties;
 
 namespace Oscilloscope.Data.CalculatedSignals.Common

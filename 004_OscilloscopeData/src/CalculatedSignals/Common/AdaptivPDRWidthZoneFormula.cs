@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Numerics;
 using Oscilloscope.Common;
 using Oscilloscope.Data.Properties;
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 
 namespace Oscilloscope.Data.CalculatedSignals.Common
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Numerics;
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 using Oscilloscope.Data.Properties;
 
 namespace Oscilloscope.Data.CalculatedSignals.Common

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Numerics;
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 using OxyPlot;
 using Oscilloscope.Common;
 using Oscilloscope.Data.Properties;

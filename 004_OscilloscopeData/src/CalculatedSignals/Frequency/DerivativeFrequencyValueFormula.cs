@@ -1,5 +1,5 @@
 using System;
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 using System.Collections.Generic;
 using OxyPlot.Axes;
 using Oscilloscope.Data.Properties;

@@ -1,4 +1,4 @@
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 using System;
 using System.Collections.Generic;
 using OxyPlot.Axes;

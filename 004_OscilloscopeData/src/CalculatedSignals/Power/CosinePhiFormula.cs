@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using OxyPlot.Axes;
 using Oscilloscope.Data.Properties;
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 
 namespace Oscilloscope.Data.CalculatedSignals.Power
 {

@@ -1,5 +1,5 @@
 using System.Numerics;
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 using Oscilloscope.Data.CalculatedSignals.Current;
 using Oscilloscope.Data.CalculatedSignals.Voltage;
 using Oscilloscope.Data.Properties;

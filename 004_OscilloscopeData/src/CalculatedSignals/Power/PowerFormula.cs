@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Oscilloscope.Data.Properties;
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 
 namespace Oscilloscope.Data.CalculatedSignals.Power
 {

@@ -1,4 +1,4 @@
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 using Oscilloscope.Data.CalculatedSignals.Voltage;
 using Oscilloscope.Data.CalculatedSignals.Current;
 using Oscilloscope.Data.Properties;

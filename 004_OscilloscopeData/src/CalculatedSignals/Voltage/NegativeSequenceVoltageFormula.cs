@@ -1,4 +1,4 @@
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 using Oscilloscope.Common;
 using Oscilloscope.Data.Properties;
 using System;
