@@ -89,11 +89,16 @@ namespace Oscilloscope.Data.CalculatedSignals.Angle
 			double xResult = 0;
 			sum += memberNow;
 
-			// Until enough samples exist for a full window the result stays zero; the oldest
-			// sample is then dropped from the sum.
-			if (xLimitIndex >= mCountPointPeriod + mL - 1)
+			// Once the window is full the sample that leaves it is dropped from the sum, so the
+			// sum holds the last mL samples.
+			if (xLimitIndex >= mL)
 			{
 				sum -= Points[xLimitIndex - mL];
+			}
+
+			// Until a period and a full window have passed the result stays zero.
+			if (xLimitIndex >= mCountPointPeriod + mL - 1)
+			{
 				if (values["UseValue"].A1.Real == 3)
 				{
 				    // A phase average is folded back into −π..π.

@@ -96,6 +96,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Common
 					// The phase difference is wrapped to [-π, π], so a jump from +179° to -179°
 					// counts as 2°, not -358°.
 					derivativeValue = ToCorrectAngleRange(values[correctedName + "X"].A1.Phase - mPointMemory, System.Math.PI, -System.Math.PI);
+					mPointMemory = values[correctedName + "X"].A1.Phase;
 					break;
 
 				default:

@@ -54,8 +54,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Frequency
 			else
 				sectionName += ".";
 
-			// Validation checks the unprefixed "X", but the reads below use the prefixed key.
-			if (!IsInputDataCorrect(string.Empty, values, CorrectNameInputValue))
+			if (!IsInputDataCorrect(sectionName, values, CorrectNameInputValue))
 			{
 				mErorInputValue = true;
 				return null;

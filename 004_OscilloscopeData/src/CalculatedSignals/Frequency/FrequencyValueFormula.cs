@@ -48,8 +48,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Frequency
 			else
 				sectionName += ".";
 
-			// "X" is validated without the section prefix, while the reads use the prefixed key.
-			if (!IsInputDataCorrect(string.Empty, values, CorrectNameInputValue))
+			if (!IsInputDataCorrect(sectionName, values, CorrectNameInputValue))
 			{
 				mErorInputValue = true;
 				return null;

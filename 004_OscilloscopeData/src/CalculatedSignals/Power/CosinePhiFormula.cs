@@ -44,12 +44,11 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 			}
 			mErorInputValue = false;
 
-			// Separate PowerFormula instances are built with no section name, so the inputs are
-			// read from the unprefixed keys. The sign of P is kept, so a reverse power flow gives
-			// a negative cos φ.
-			double retValue = (new PowerFormula(false).Calculate(values)).Point.Y / Math.Sqrt((new PowerFormula(false).Calculate(values)).Point.Y * (new PowerFormula(false).Calculate(values)).Point.Y + (new PowerFormula(true).Calculate(values)).Point.Y * (new PowerFormula(true).Calculate(values)).Point.Y);
+			// Separate PowerFormula instances read the same section's inputs. The sign of P is kept,
+			// so a reverse power flow gives a negative cos φ.
+			double retValue = (new PowerFormula(false, false, mSectionName).Calculate(values)).Point.Y / Math.Sqrt((new PowerFormula(false, false, mSectionName).Calculate(values)).Point.Y * (new PowerFormula(false, false, mSectionName).Calculate(values)).Point.Y + (new PowerFormula(true, false, mSectionName).Calculate(values)).Point.Y * (new PowerFormula(true, false, mSectionName).Calculate(values)).Point.Y);
 
-			return MakeDataPointComplex(values, "Ua", retValue);
+			return MakeDataPointComplex(values, sectionName + "Ua", retValue);
 		}
 	}
 }

@@ -45,11 +45,11 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 			}
 			mErorInputValue = false;
 
-			// Each power is computed twice through new instances, with no section prefix. For
-			// example, P = 3 and Q = 4 give 5.
-			double retValue = Math.Sqrt((new PowerFormula(false).Calculate(values)).Point.Y * ((new PowerFormula(false).Calculate(values)).Point.Y) + ((new PowerFormula(true).Calculate(values)).Point.Y * ((new PowerFormula(true).Calculate(values)).Point.Y)));
+			// Each power is computed twice through new instances of the same section. For example,
+			// P = 3 and Q = 4 give 5.
+			double retValue = Math.Sqrt((new PowerFormula(false, false, mSectionName).Calculate(values)).Point.Y * ((new PowerFormula(false, false, mSectionName).Calculate(values)).Point.Y) + ((new PowerFormula(true, false, mSectionName).Calculate(values)).Point.Y * ((new PowerFormula(true, false, mSectionName).Calculate(values)).Point.Y)));
 
-			return MakeDataPointComplex(values, "Ua", retValue);
+			return MakeDataPointComplex(values, sectionName + "Ua", retValue);
 		}
 
 		/// <summary>
@@ -71,10 +71,10 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 			}
 			mErorInputValue = false;
 
-			double retValueReal = (new PowerFormula(false).Calculate(values)).Point.Y;
-			double retValueImaginary = (new PowerFormula(true).Calculate(values)).Point.Y;
+			double retValueReal = (new PowerFormula(false, false, mSectionName).Calculate(values)).Point.Y;
+			double retValueImaginary = (new PowerFormula(true, false, mSectionName).Calculate(values)).Point.Y;
 
-			return MakeDataPointComplex(values, "Ua", new System.Numerics.Complex(retValueReal, retValueImaginary));
+			return MakeDataPointComplex(values, sectionName + "Ua", new System.Numerics.Complex(retValueReal, retValueImaginary));
 		}
 	}
 }

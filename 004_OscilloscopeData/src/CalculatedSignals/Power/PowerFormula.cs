@@ -85,7 +85,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 
 			// HarmonicNumber 2 selects A2, and every other value, including 0 and 3 and above,
 			// falls back to A1.
-			switch ((int)values["HarmonicNumber"].A1.Real)
+			switch ((int)values[sectionName + "HarmonicNumber"].A1.Real)
 			{
 				case 1: mUseA2 = false; break;
 				case 2: mUseA2 = true; break;
@@ -100,10 +100,9 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 				reactive = values["RA"].A1.Real == 0 ? false : true;
 			}
 
-			// The values are read without the section prefix, even though validation used it.
-			double retValue = CalcPhasePower(values["Ua"], values["Ia"], reactive) + CalcPhasePower(values["Ub"], values["Ib"], reactive) + CalcPhasePower(values["Uc"], values["Ic"], reactive);
+			double retValue = CalcPhasePower(values[sectionName + "Ua"], values[sectionName + "Ia"], reactive) + CalcPhasePower(values[sectionName + "Ub"], values[sectionName + "Ib"], reactive) + CalcPhasePower(values[sectionName + "Uc"], values[sectionName + "Ic"], reactive);
 
-			return MakeDataPointComplex(values, "Ua", retValue);
+			return MakeDataPointComplex(values, sectionName + "Ua", retValue);
 		}
 	}
 }

@@ -75,9 +75,8 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
                 mPointMemory = 0;
             }
 
-            // A new positive sequence instance is made without a section prefix, so it reads bare
-            // Ua, Ub, Uc even when this formula has a section name.
-            double positiveSequence = new PositiveSequenceVoltageFormula(null, false).Calculate(values).A1.Magnitude;
+            // A new positive sequence instance reads the same section's Ua, Ub, Uc.
+            double positiveSequence = new PositiveSequenceVoltageFormula(mSectionName, false).Calculate(values).A1.Magnitude;
 
             double delt = 0;
             // For the first mCountPointPeriod calls of a sweep the derivative stays 0, giving one

@@ -51,9 +51,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
             }
             mErorInputValue = false;
 
-            // The result is keyed by bare Ua without the section prefix, unlike the other
-            // formulas.
-            return MakeDataPointComplex(values, ValueName.Ua, (values[keyForResult + ValueName.Ua].A1 +
+            return MakeDataPointComplex(values, keyForResult + ValueName.Ua, (values[keyForResult + ValueName.Ua].A1 +
                                                                values[keyForResult + ValueName.Ub].A1 +
                                                                values[keyForResult + ValueName.Uc].A1) / 3);
         } 
