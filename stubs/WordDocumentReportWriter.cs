@@ -5,6 +5,7 @@
 // image, drawing, equation).
 
 using System;
+using System.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using OxyPlot.Reporting;
@@ -52,6 +53,9 @@ namespace OxyPlot.OpenXml
                 new W.TopBorder { Val = W.BorderValues.Single }, new W.BottomBorder { Val = W.BorderValues.Single },
                 new W.LeftBorder { Val = W.BorderValues.Single }, new W.RightBorder { Val = W.BorderValues.Single },
                 new W.InsideHorizontalBorder { Val = W.BorderValues.Single }, new W.InsideVerticalBorder { Val = W.BorderValues.Single })));
+
+            int columns = table.Rows.Count == 0 ? 0 : table.Rows.Max(row => row.Cells.Count);
+            wordTable.AppendChild(new W.TableGrid(Enumerable.Range(0, columns).Select(column => new W.GridColumn())));
 
             foreach (var row in table.Rows)
             {
