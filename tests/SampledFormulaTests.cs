@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Oscilloscope.Data;
+using Oscilloscope.Data.CalculatedSignals;
 using Oscilloscope.Data.CalculatedSignals.Angle;
 using Oscilloscope.Data.CalculatedSignals.Common;
 using Oscilloscope.Data.CalculatedSignals.Current;
@@ -27,16 +28,16 @@ namespace Tests
         /// <summary>
         /// Runs the formula over every sample of the channels and returns its results.
         /// </summary>
-        private static DataPointComplex[] Run(Oscilloscope.Data.CalculatedSignals.CalculatedSignalFormula formula,
+        private static DataPointComplex[] Run(CalculatedSignalFormula formula,
             Dictionary<string, ChartData> channels, Dictionary<string, DataPointComplex> settings = null)
         {
-            return Enumerable.Range(0, Count).Select(i => formula.Calculate(At(i, channels, settings))).ToArray();
+            return Run(formula, i => At(i, channels, settings));
         }
 
         /// <summary>
         /// Runs the formula over samples built by input(i), one call each.
         /// </summary>
-        private static DataPointComplex[] Run(Oscilloscope.Data.CalculatedSignals.CalculatedSignalFormula formula,
+        private static DataPointComplex[] Run(CalculatedSignalFormula formula,
             Func<int, Dictionary<string, DataPointComplex>> input)
         {
             return Enumerable.Range(0, Count).Select(i => formula.Calculate(input(i))).ToArray();
@@ -47,9 +48,9 @@ namespace Tests
             return settings.ToDictionary(s => s.Key, s => Setting(s.Value));
         }
 
-        private static DataPointComplex Sample(double y, double magnitude = 0, double degrees = 0)
+        private static DataPointComplex Sample(double y, double magnitude = 0)
         {
-            return new DataPointComplex(new DataPoint(0, y), Phasor(magnitude, degrees).A1);
+            return new DataPointComplex(new DataPoint(0, y), Phasor(magnitude, 0).A1);
         }
 
         [Fact]
@@ -85,14 +86,12 @@ namespace Tests
             double phaseA = Deg(channels["Ua"].ComplexValues[Count - 1].A1.Phase);
 
             var uab = Run(new LineVoltageFormula(N, Count + 1, CoefficientDFT), channels).Last();
-            var ubc = Run(new LineVoltageFormula(N, Count + 1, CoefficientDFT), channels, Settings((ValueNameLine, 2))).Last();
+            var ubc = Run(new LineVoltageFormula(N, Count + 1, CoefficientDFT), channels, Settings((ValueName.LineVoltageName, 2))).Last();
 
             Assert.Equal(channels["Ua"].Points[Count - 1].Y - channels["Ub"].Points[Count - 1].Y, uab.Point.Y, 9);
             AssertPhasor(100 * Math.Sqrt(1.5), phaseA + 30, uab.A1);
             AssertPhasor(100 * Math.Sqrt(1.5), phaseA - 90, ubc.A1);
         }
-
-        private const string ValueNameLine = Oscilloscope.Data.CalculatedSignals.ValueName.LineVoltageName;
 
         [Fact]
         public void ThreeZeroSequenceVoltageIsTheSumOfThePhases()
