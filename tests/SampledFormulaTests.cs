@@ -165,6 +165,13 @@ namespace Tests
 
             Assert.Equal(0, results[2 * N - 2].Point.Y);
             Assert.All(results.Skip(2 * N - 1), r => Assert.Equal(5, r.Point.Y, 9));
+
+            // A channel's magnitude, undefined before its first full period, averages to its RMS.
+            var magnitude = Run(new SignalAveragingFormula(Count + 1, N, F), new Dictionary<string, ChartData> { ["X"] = Sine(10 * Math.Sqrt(2), 0) },
+                Settings(("UseValue", 2), ("L", 10)));
+
+            Assert.Equal(0, magnitude[N + N / 2 - 2].Point.Y);
+            Assert.All(magnitude.Skip(N + N / 2 - 1), r => Assert.Equal(10, r.Point.Y, 9));
         }
 
         [Fact]

@@ -87,18 +87,18 @@ namespace Oscilloscope.Data.CalculatedSignals.Angle
 			}
         
 			double xResult = 0;
-			sum += memberNow;
-
-			// Once the window is full the sample that leaves it is dropped from the sum, so the
-			// sum holds the last mL samples.
-			if (xLimitIndex >= mL)
+			// The window starts at the first full period, before which a channel's phasor is
+			// undefined.
+			if (xLimitIndex >= mCountPointPeriod - 1)
 			{
-				sum -= Points[xLimitIndex - mL];
+				sum += memberNow;
 			}
 
-			// Until a period and a full window have passed the result stays zero.
+			// Until a period and a full window have passed the result stays zero; the sample that
+			// leaves the window is then dropped from the sum, so the sum holds the last mL samples.
 			if (xLimitIndex >= mCountPointPeriod + mL - 1)
 			{
+				sum -= Points[xLimitIndex - mL];
 				if (values["UseValue"].A1.Real == 3)
 				{
 				    // A phase average is folded back into −π..π.
