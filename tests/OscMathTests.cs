@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Numerics;
 using Oscilloscope.Common;
-using Oscilloscope.Data;
 using OxyPlot;
 using Xunit;
 using static Tests.Signals;
@@ -11,8 +10,6 @@ namespace Tests
 {
     public class OscMathTests
     {
-        private static readonly double[,,] CoefficientDFT = new ChartData(ChartData.EChartType.Analog, N).CoefficientDFT;
-
         /// <summary>
         /// One period and a bit of 2·sin(ωt + 40°) + 0.5·sin(2ωt).
         /// </summary>

@@ -23,8 +23,6 @@ namespace Tests
     {
         private const int Count = 4 * N;
 
-        private static readonly double[,,] CoefficientDFT = new ChartData(EChartType.Analog, N).CoefficientDFT;
-
         /// <summary>
         /// Runs the formula over every sample of the channels and returns its results.
         /// </summary>

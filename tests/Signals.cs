@@ -16,6 +16,11 @@ namespace Tests
         public const int N = 32;
         public const double F = 50;
 
+        /// <summary>
+        /// The Fourier coefficients of an analog channel of N samples a period.
+        /// </summary>
+        public static readonly double[,,] CoefficientDFT = new ChartData(EChartType.Analog, N).CoefficientDFT;
+
         public static double Rad(double degrees) => degrees * Math.PI / 180;
 
         public static double Deg(double radians) => radians * 180 / Math.PI;
