@@ -374,7 +374,7 @@ namespace Oscilloscope.Common
                             
                             // The Cyrillic micro prefix "мк" takes two characters. "мкА" gives
                             // ×1e-6 and "А"; a single 'м', as in "мВ", gives ×1e-3 and "В".
-                            if (unit[1] == 'к')
+                            if (unit.Length > 1 && unit[1] == 'к')
                             {
                                 v *= Math.Pow(10, -6);
                                 unit = unit.Remove(0, 2);
@@ -573,7 +573,7 @@ namespace Oscilloscope.Common
                             break;
 
                         case 'м':
-                            if (unit[1] == 'к')
+                            if (unit.Length > 1 && unit[1] == 'к')
                             {
                                 v *= Math.Pow(10, -6);
                                 unit = unit.Remove(0, 2);
