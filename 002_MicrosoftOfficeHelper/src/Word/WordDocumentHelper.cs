@@ -259,8 +259,9 @@ namespace MicrosoftOfficeHelper.Word
                 }
 
                 // The document was already saved under FileName above, so closing with save
-                // changes doesn't bring up a prompt.
-                object cfeSaveOptions = save ? WdSaveOptions.wdSaveChanges : WdSaveOptions.wdDoNotSaveChanges;
+                // changes doesn't bring up a prompt. Without a FileName it closes unsaved, as Save
+                // leaves it, rather than prompting for a path.
+                object cfeSaveOptions = save && !string.IsNullOrWhiteSpace(FileName) ? WdSaveOptions.wdSaveChanges : WdSaveOptions.wdDoNotSaveChanges;
                 mDocument.Close(ref cfeSaveOptions, ref mMissing, ref mMissing);
                 mDocument = null;
             }
@@ -509,9 +510,15 @@ namespace MicrosoftOfficeHelper.Word
                 {
                     var cellContent = tableCells[row, col];
                     // Placeholder slots covered by a span are skipped here. A null entry in the
-                    // array would throw, so every slot needs a content object.
+                    // array would throw, so every slot needs a content object. A slot under a row
+                    // span is still a Word cell until the vertical merges at the end, so it counts.
                     if (cellContent.RowSpan <= 0 || cellContent.ColumnSpan <= 0)
                     {
+                        if (cellContent.RowSpan <= 0)
+                        {
+                            realCol++;
+                        }
+
                         continue;
                     }
 
