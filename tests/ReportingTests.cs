@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using DocumentFormat.OpenXml.Packaging;
@@ -53,6 +54,13 @@ namespace Tests
 
             WordDocumentReporter.CreateReport(report, null, false, "record", "summary", folder);
             WordDocumentReporter.CreateReport(report, null, false, null, "summary", folder);
+            // With no name the report is a new .docx in the temp folder, which is then opened: that
+            // needs a desktop, and without one Process.Start throws.
+            var inTemp = Directory.GetFiles(Path.GetTempPath(), "*.docx");
+            try { WordDocumentReporter.CreateReport(report); } catch (Win32Exception) { }
+            var unnamed = Directory.GetFiles(Path.GetTempPath(), "*.docx").Except(inTemp).Single();
+            using (WordprocessingDocument.Open(unnamed, false)) { }
+            File.Delete(unnamed);
 
             Assert.Equal(new[] { "record.summary.docx", "summary.docx" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f));
             using (var document = WordprocessingDocument.Open(Path.Combine(folder, "record.summary.docx"), false))

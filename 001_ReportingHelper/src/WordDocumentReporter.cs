@@ -37,8 +37,9 @@ namespace ReportingHelper
                 reportName = $"{fileName}.{reportName}";
             }
 
-            // With no name at all, a fresh temporary file is used, which has no .docx extension.
-            reportName = !string.IsNullOrWhiteSpace(reportName) ? Path.Combine(reportDir, $"{reportName}.docx") : Path.GetTempFileName();
+            // With no name at all, a fresh file with a random name and the .docx extension is used
+            // in the temp folder.
+            reportName = !string.IsNullOrWhiteSpace(reportName) ? Path.Combine(reportDir, $"{reportName}.docx") : Path.Combine(Path.GetTempPath(), Path.ChangeExtension(Path.GetRandomFileName(), "docx"));
 
             bool result = false;
 
