@@ -198,6 +198,14 @@ namespace Tests
             Assert.Equal(Complex.Zero, formula.Calculate(ResistanceInputs(TypeResistance.UI)).A1);
             AssertPhasor(5, 30, formula.Calculate(ResistanceInputs(TypeResistance.UI)).A1);
             Assert.Equal(Complex.Zero, formula.Calculate(ResistanceInputs(TypeResistance.UI, 0)).A1);
+
+            // With no point count given, the first period still ends.
+            var byDefault = new ResistanceFormula();
+            for (int i = 0; i < 32; i++)
+            {
+                byDefault.Calculate(ResistanceInputs(TypeResistance.UI));
+            }
+            AssertPhasor(5, 30, byDefault.Calculate(ResistanceInputs(TypeResistance.UI)).A1);
         }
 
         private static Dictionary<string, DataPointComplex> TwoSignals(string mode, double first, double second)

@@ -123,6 +123,12 @@ namespace Tests
             var results = Run(new FrequencyValueFormula("1", Count + 1, N, F), new Dictionary<string, ChartData> { ["1.X"] = Sine(1, 0) });
 
             Assert.All(results.Skip(N + 1), r => Assert.Equal(F, r.Point.Y, 6));
+
+            // With no point count given, a phasor turning at 51 Hz is measured after the first period.
+            double phase = 0;
+            var byDefault = Run(new FrequencyValueFormula("1"), i => new Dictionary<string, DataPointComplex>
+                { ["1.X"] = Phasor(1, Deg(phase += 2 * Math.PI * 51 / (N * F))) });
+            Assert.Equal(51, byDefault.Last().Point.Y, 6);
         }
 
         [Fact]
@@ -130,21 +136,26 @@ namespace Tests
         {
             // The frequency rises by 0.01 Hz a sample, 16 Hz/s at 1600 samples a second.
             double phase = 0;
-            var results = Run(new DerivativeFrequencyValueFormula("1", Count + 1, N, F), i =>
+            Func<int, Dictionary<string, DataPointComplex>> rising = i =>
             {
                 phase += 2 * Math.PI * (F + 0.01 * i) / (N * F);
                 return new Dictionary<string, DataPointComplex> { ["1.X"] = Phasor(1, Deg(phase)) };
-            });
+            };
+            var results = Run(new DerivativeFrequencyValueFormula("1", Count + 1, N, F), rising);
 
             Assert.Equal(0, results[N].Point.Y);
             Assert.All(results.Skip(N + 2), r => Assert.Equal(16, r.Point.Y, 6));
+            // With no point count given, the first period still ends.
+            phase = 0;
+            Assert.Equal(16, Run(new DerivativeFrequencyValueFormula("1"), rising).Last().Point.Y, 6);
         }
 
         [Fact]
         public void SignalDerivativeOfSamplesAndOfPhase()
         {
-            var ramp = Run(new SignalDerivativeFormula(null, Count + 1, N, F), i => new Dictionary<string, DataPointComplex>
-                { ["UseValue"] = Setting(1), ["X"] = Sample(0.5 * i) });
+            Func<int, Dictionary<string, DataPointComplex>> rising = i => new Dictionary<string, DataPointComplex>
+                { ["UseValue"] = Setting(1), ["X"] = Sample(0.5 * i) };
+            var ramp = Run(new SignalDerivativeFormula(null, Count + 1, N, F), rising);
             var phase = Run(new SignalDerivativeFormula(null, Count + 1, N, F), new Dictionary<string, ChartData> { ["X"] = Sine(1, 0) },
                 Settings(("UseValue", 3)));
 
@@ -152,6 +163,8 @@ namespace Tests
             Assert.All(ramp.Skip(N), r => Assert.Equal(800, r.Point.Y, 9));
             // A phasor turning at 50 Hz changes its phase by ω = 314.16 rad/s.
             Assert.All(phase.Skip(N), r => Assert.Equal(2 * Math.PI * F, r.Point.Y, 6));
+            // With no point count given, the first period still ends.
+            Assert.Equal(800, Run(new SignalDerivativeFormula(), rising).Last().Point.Y, 9);
         }
 
         [Fact]
@@ -197,6 +210,8 @@ namespace Tests
 
             Assert.Equal(0, results[N - 1].Point.Y);
             Assert.All(results.Skip(N), r => Assert.Equal(45, r.Point.Y, 6));
+            // With no point count given, the first period still ends.
+            Assert.Equal(45, Run(new AnglePositiveSequenceVoltageDerivativeFormula("1"), i => Balanced("1.", "U", 0.625 * i)).Last().Point.Y, 6);
         }
 
         [Fact]

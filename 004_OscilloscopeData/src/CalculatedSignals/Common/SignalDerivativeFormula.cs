@@ -66,9 +66,9 @@ namespace Oscilloscope.Data.CalculatedSignals.Common
 			mErorInputValue = false;
 
 			// The counter runs from 1 after a reset; at pointCount it wraps and the stored
-			// previous value is cleared.
+			// previous value is cleared. A pointCount of 0 never wraps it.
 			xLimitIndex++;
-			if (xLimitIndex >= mPointCount)
+			if (mPointCount > 0 && xLimitIndex >= mPointCount)
 			{
 				xLimitIndex = 0;
 				mPointMemory = 0;

@@ -62,10 +62,9 @@ namespace Oscilloscope.Data.CalculatedSignals.Frequency
 			mErorInputValue = false;
 
 			xLimitIndex++;
-			// The counter wraps after mPointCount samples, which restarts the warm-up. With the
-			// default pointCount of 0, every call resets it, so f stays at the nominal value and
-			// the output is 0.
-			if (xLimitIndex >= mPointCount)
+			// The counter wraps after mPointCount samples, which restarts the warm-up. The
+			// default pointCount of 0 never wraps it.
+			if (mPointCount > 0 && xLimitIndex >= mPointCount)
 			{
 				xLimitIndex = 0;
 				mPointMemory = 0;

@@ -57,8 +57,8 @@ namespace Oscilloscope.Data.CalculatedSignals.Frequency
 
 			xLimitIndex++;
 			// Reaching mPointCount restarts the warm-up and clears the stored phase. A pointCount
-			// of 0 keeps the output at the nominal frequency.
-			if (xLimitIndex >= mPointCount)
+			// of 0 never restarts it.
+			if (mPointCount > 0 && xLimitIndex >= mPointCount)
 			{
 				xLimitIndex = 0;
 				mPointMemory = 0;

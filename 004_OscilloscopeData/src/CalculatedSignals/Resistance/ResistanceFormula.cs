@@ -54,8 +54,9 @@ namespace Oscilloscope.Data.CalculatedSignals.Resistance
             mErorInputValue = false;
 
 
+            // A pointCount of 0 never wraps the index.
             xLimitIndex++;
-            if (xLimitIndex >= mPointCount)
+            if (mPointCount > 0 && xLimitIndex >= mPointCount)
             {
                 xLimitIndex = 0;
             }

@@ -67,9 +67,10 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
             base.mErorInputValue = false;
 
             // xLimitIndex counts calls; after mPointCount calls it wraps to 0 and the stored
-            // previous magnitude is cleared, so each sweep starts fresh.
+            // previous magnitude is cleared, so each sweep starts fresh. A pointCount of 0 never
+            // wraps it.
             xLimitIndex++;
-            if (xLimitIndex >= mPointCount)
+            if (mPointCount > 0 && xLimitIndex >= mPointCount)
             {
                 xLimitIndex = 0;
                 mPointMemory = 0;

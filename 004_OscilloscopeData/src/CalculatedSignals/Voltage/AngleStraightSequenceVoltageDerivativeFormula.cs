@@ -75,10 +75,10 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
 
             mErorInputValue = false;
             // The index is advanced once per valid call. When it reaches mPointCount, both the
-            // index and the stored previous magnitude are reset. With the default pointCount of 0
-            // this reset happens on every call.
+            // index and the stored previous magnitude are reset. The default pointCount of 0
+            // never resets them.
             xLimitIndex++;
-            if (xLimitIndex >= mPointCount)
+            if (mPointCount > 0 && xLimitIndex >= mPointCount)
             {
                 xLimitIndex = 0;
                 mPointMemory = 0;
