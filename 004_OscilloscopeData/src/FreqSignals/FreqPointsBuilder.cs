@@ -18,7 +18,7 @@ namespace Oscilloscope.Data.FreqSignals
             ColumnItem[] freqPoints = new ColumnItem[arrayFreqPoints.Length];
 
             // Max throws on an empty spectrum; in percent mode every column is divided by this
-            // largest harmonic, so a zero maximum yields NaN columns.
+            // largest harmonic, and a zero maximum gives zero columns.
             double max = arrayFreqPoints.Max(p => p);
 
             for (int j = 0; j < arrayFreqPoints.Length; j++)
@@ -26,7 +26,7 @@ namespace Oscilloscope.Data.FreqSignals
                 if (isPercent)
                 {
                     // Example: harmonics 2.0 and 0.5 give 100 and 25.
-                    freqPoints[j] = new ColumnItem(arrayFreqPoints[j] / max * 100.0, -1);
+                    freqPoints[j] = new ColumnItem(max > 0 ? arrayFreqPoints[j] / max * 100.0 : 0, -1);
                 }
                 else
                 {
