@@ -1,10 +1,11 @@
 namespace Oscilloscope.Data.CalculatedSignals.Current
 {
-    using ChartData;
+    using static Oscilloscope.Data.ChartData;
     using OxyPlot;
     using Oscilloscope.Common;
     using Oscilloscope.Data.Properties;
     using System.Collections.Generic;
+    using System.Numerics;
     using System.ComponentModel;
 
     /// <summary>
@@ -73,15 +74,14 @@ namespace Oscilloscope.Data.CalculatedSignals.Current
             else
             { sectionName += "."; }
 
-            if (!IsInputDataCorrect(sectionName, values, CorrectNameInputValue))
+            // The "i.SectionCurrent" key is read without the section prefix, and is checked so.
+            if (!IsInputDataCorrect(sectionName, values, CorrectNameInputValue) || !values.ContainsKey("i.SectionCurrent"))
             {
                 mErorInputValue = true;
                 return null;
             }
             mErorInputValue = false;
-            // The "i.SectionCurrent" key is read without the section prefix, and it is not in the
-            // checked list, so a missing key throws KeyNotFoundException.
-            var sectionCurrentType = (int) values["i.SectionCurrent"].A1.Re;
+            var sectionCurrentType = (int) values["i.SectionCurrent"].A1.Real;
             DataPointComplex dataPointComplex;
             Complex complex = new Complex();
             // A type value that matches no case leaves complex at its default value, so the output
@@ -108,7 +108,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Current
             }
 
             // The real part is dropped. For example, 3+4j becomes 0+4j.
-            return MakeDataPointComplex(values, sectionName + "Ia", Complex.FromReIm(0, complex.Im));
+            return MakeDataPointComplex(values, sectionName + "Ia", new Complex(0, complex.Imaginary));
         }
 
         public enum TypeBlock

@@ -1,10 +1,11 @@
 namespace Oscilloscope.Data.CalculatedSignals.Current
 {
-    using ChartData;
+    using static Oscilloscope.Data.ChartData;
     using OxyPlot;
     using Oscilloscope.Common;
     using Oscilloscope.Data.Properties;
     using System.Collections.Generic;
+    using System.Numerics;
     using System.ComponentModel;
 
     /// <summary>
@@ -73,15 +74,14 @@ namespace Oscilloscope.Data.CalculatedSignals.Current
             else
             { sectionName += "."; }
 
-            if (!IsInputDataCorrect(sectionName, values, CorrectNameInputValue))
+            // The "i.SectionCurrent" key is read without the section prefix, and is checked so.
+            if (!IsInputDataCorrect(sectionName, values, CorrectNameInputValue) || !values.ContainsKey("i.SectionCurrent"))
             {
                 mErorInputValue = true;
                 return null;
             }
             mErorInputValue = false;
-            // The "i.SectionCurrent" key is unprefixed and is not checked in advance, so a missing
-            // key throws.
-            var sectionCurrentType = (int) values["i.SectionCurrent"].A1.Re;
+            var sectionCurrentType = (int) values["i.SectionCurrent"].A1.Real;
             DataPointComplex dataPointComplex;
             Complex complex = new Complex();
             // A type value that matches no case gives the default Complex value, so the output is
@@ -108,7 +108,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Current
             }
 
             // The imaginary part is dropped. For example, 3+4j becomes 3+0j.
-            return MakeDataPointComplex(values, sectionName + "Ia", Complex.FromReIm(complex.Re, 0));
+            return MakeDataPointComplex(values, sectionName + "Ia", new Complex(complex.Real, 0));
         }
 
         public enum TypeBlock

@@ -1,6 +1,7 @@
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 using System;
 using System.Collections.Generic;
+using System.Numerics;
 using Oscilloscope.Common;
 using Oscilloscope.Data.Properties;
 
@@ -69,14 +70,14 @@ namespace Oscilloscope.Data.CalculatedSignals.Current
             // Conjugation is applied before the rotation.
             if (mConjugate)
             {
-                Ia = Ia.Conjugate();
-                Ib = Ib.Conjugate();
-                Ic = Ic.Conjugate();
+                Ia = Complex.Conjugate(Ia);
+                Ib = Complex.Conjugate(Ib);
+                Ic = Complex.Conjugate(Ic);
             }
             // Rotating Ib by -120° and Ic by -240° leaves a pure positive-sequence set summing to
             // 0. A pure negative set Ia=1∠0°, Ib=1∠120°, Ic=1∠-120° gives 1∠0°.
-            var Ib1 = Ib*Complex.FromMagnitudeArgument(1, -2*Math.PI/3);
-            var Ic1 = Ic*Complex.FromMagnitudeArgument(1, -4*Math.PI/3);
+            var Ib1 = Ib*Complex.FromPolarCoordinates(1, -2*Math.PI/3);
+            var Ic1 = Ic*Complex.FromPolarCoordinates(1, -4*Math.PI/3);
             var I = Ia + Ib1 + Ic1;
 
             return MakeDataPointComplex(values, sectionName + "Ia", I/3);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
-using ChartData;
+using System.Numerics;
+using static Oscilloscope.Data.ChartData;
 using Oscilloscope.Common;
 using Oscilloscope.Data.Properties;
 
@@ -58,19 +59,19 @@ namespace Oscilloscope.Data.CalculatedSignals.Current
             // the conjugated values.
             if (mConjugate)
             {
-                ia = ia.Conjugate();
-                ib = ib.Conjugate();
-                ic = ic.Conjugate();
+                ia = Complex.Conjugate(ia);
+                ib = Complex.Conjugate(ib);
+                ic = Complex.Conjugate(ic);
             }
 
             // Operator a = 1∠120°: rotates Ib forward by 2π/3, so for a balanced positive-sequence
             // set (Ib lagging Ia by 120°) the product lines up with Ia.
-            var mult1key = Complex.FromMagnitudeArgument(1, 2 * Math.PI / 3);
+            var mult1key = Complex.FromPolarCoordinates(1, 2 * Math.PI / 3);
             var mult1 = ib * mult1key;
 
             // a² = 1∠240°, applied to Ic; with a balanced positive-sequence set the three terms
             // coincide and the sum equals 3·Ia, giving I1 = Ia after the division.
-            var mult2key = Complex.FromMagnitudeArgument(1, 4 * Math.PI / 3);
+            var mult2key = Complex.FromPolarCoordinates(1, 4 * Math.PI / 3);
             var mult2 = ic * mult2key;
 
             var summ = ia + mult1 + mult2;

@@ -1,9 +1,10 @@
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 using Oscilloscope.Data.CalculatedSignals.Current;
 using Oscilloscope.Data.CalculatedSignals.Voltage;
 using Oscilloscope.Data.Properties;
 using System;
 using System.Collections.Generic;
+using System.Numerics;
 using Oscilloscope.Common;
 
 namespace Oscilloscope.Data.CalculatedSignals.Power
@@ -65,10 +66,10 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 
 			// SectionNumber is truncated to int. Only the value 2 selects section 2 as the base;
 			// every other value, including 0 and 3, uses section 1.
-			var sectionNumber = (int)values["SectionNumber"].A1.Re;
-			var kp = values["kp"].A1.Re;
+			var sectionNumber = (int)values["SectionNumber"].A1.Real;
+			var kp = values["kp"].A1.Real;
 			// Fm is supplied in degrees and converted to radians. For example, 90 becomes π/2.
-			var Fm = values["Fm"].A1.Re / 180 * Math.PI;
+			var Fm = values["Fm"].A1.Real / 180 * Math.PI;
 
 			// kp weights the other section's voltage. With kp = 0, only the selected section's
 			// voltage sets the reference angle.
@@ -76,7 +77,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 
 			// Only the argument of newU is used, so its magnitude does not scale the result. If
 			// newU is zero, its argument is whatever Complex gives for zero.
-			var result = Complex.FromMagnitudeArgument(I.Magnitude, I.Argument - newU.Argument - Fm);
+			var result = Complex.FromPolarCoordinates(I.Magnitude, I.Phase - newU.Phase - Fm);
 			return MakeDataPointComplex(values, "1.Ua", result);
 		}
 
@@ -135,14 +136,14 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
             Complex I = formulaI.Calculate(values).A1;
 
 			// Any SectionNumber other than 2 selects section 1 as the base.
-			var sectionNumber = (int)values["SectionNumber"].A1.Re;
-			var kp = values["kp"].A1.Re;
+			var sectionNumber = (int)values["SectionNumber"].A1.Real;
+			var kp = values["kp"].A1.Real;
 			// Fm is converted from degrees to radians.
-			var Fm = values["Fm"].A1.Re / 180 * Math.PI;
+			var Fm = values["Fm"].A1.Real / 180 * Math.PI;
 
 			var newU = sectionNumber == 2 ? U2 + U1 * kp : U1 + U2 * kp;
 
-			var result = Complex.FromMagnitudeArgument(I.Magnitude, I.Argument - newU.Argument - Fm);
+			var result = Complex.FromPolarCoordinates(I.Magnitude, I.Phase - newU.Phase - Fm);
 			return MakeDataPointComplex(values, "1.Ua", result);
 		}
 

@@ -1,8 +1,9 @@
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 using Oscilloscope.Data.CalculatedSignals.Current;
 using Oscilloscope.Data.CalculatedSignals.Voltage;
 using Oscilloscope.Data.Properties;
 using System.Collections.Generic;
+using System.Numerics;
 using Oscilloscope.Common;
 
 namespace Oscilloscope.Data.CalculatedSignals.Power
@@ -58,7 +59,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 			var formulaI = new StraightSequenceCurrentFormula { UsePointValues = (a == 1) };
 			// The current is conjugated so that the real part is active power and the imaginary
 			// part is reactive power. For U = 1∠0° and I = 1∠-30°, S = 1∠30°.
-			Complex I = formulaI.Calculate(values).A1.Conjugate();
+			Complex I = Complex.Conjugate(formulaI.Calculate(values).A1);
 
 			return MakeDataPointComplex(values, "Ua", U*I);
 		}

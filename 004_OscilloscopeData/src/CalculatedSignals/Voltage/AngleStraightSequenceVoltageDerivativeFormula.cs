@@ -1,4 +1,4 @@
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 using System;
 using System.Collections.Generic;
 using Oscilloscope.Common;
@@ -34,9 +34,8 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
         #region Constructors
 
         /// <summary>
-        /// The base constructor is called with no section and no conjugation, and the inner formula
-        /// built in Calculate uses the defaults too. The section name only affects input checking
-        /// and the output key.
+        /// The base constructor is called with no section and no conjugation. The inner formula
+        /// built in Calculate reads the same section's Ua, Ub, Uc, with no conjugation.
         /// </summary>
         public AngleStraightSequenceVoltageDerivativeFormula(string sectionName = null, bool conjugate = false, int pointCount = 0, int countPointPeriod = 32, int frequency = 50) : base(null, false)
         {
@@ -84,7 +83,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
                 mPointMemory = 0;
             }
 
-            var f = new StraightSequenceVoltageFormula();
+            var f = new StraightSequenceVoltageFormula(mSectionName, false);
             var I1 = f.Calculate(values).A1.Magnitude;
             double a = 0;
             // The output stays at zero for the first mCountPointPeriod points after a reset, so

@@ -1,6 +1,7 @@
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 using System;
 using System.Collections.Generic;
+using System.Numerics;
 using Oscilloscope.Common;
 using Oscilloscope.Data.Properties;
 
@@ -72,16 +73,16 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
             // conjugated phasors.
             if (mConjugate)
             {
-                Ua = Ua.Conjugate();
-                Ub = Ub.Conjugate();
-                Uc = Uc.Conjugate();
+                Ua = Complex.Conjugate(Ua);
+                Ub = Complex.Conjugate(Ub);
+                Uc = Complex.Conjugate(Uc);
             }
 
             // Rotating Ub by -120° and Uc by -240° lines up a negative-sequence set with Ua. For a
             // balanced positive set Ua=1∠0°, Ub=1∠-120°, Uc=1∠120°, the three terms cancel and the
             // result is 0.
-            var Ub1 = Ub*Complex.FromMagnitudeArgument(1, -2*Math.PI/3);
-            var Uc1 = Uc*Complex.FromMagnitudeArgument(1, -4*Math.PI/3);
+            var Ub1 = Ub*Complex.FromPolarCoordinates(1, -2*Math.PI/3);
+            var Uc1 = Uc*Complex.FromPolarCoordinates(1, -4*Math.PI/3);
             var U = Ua + Ub1 + Uc1;
 
             // The result takes its point metadata from the Ua input.

@@ -1,6 +1,7 @@
-using ChartData;
+using static Oscilloscope.Data.ChartData;
 using System;
 using System.Collections.Generic;
+using System.Numerics;
 using Oscilloscope.Common;
 using Oscilloscope.Data.Properties;
 
@@ -70,16 +71,16 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
 
             if (mConjugate)
             {
-                Ua = Ua.Conjugate();
-                Ub = Ub.Conjugate();
-                Uc = Uc.Conjugate();
+                Ua = Complex.Conjugate(Ua);
+                Ub = Complex.Conjugate(Ub);
+                Uc = Complex.Conjugate(Uc);
             }
 
             // Rotating Ub by +120° and Uc by +240° lines up a positive-sequence set with Ua. For a
             // balanced set Ua=1∠0°, Ub=1∠-120°, Uc=1∠120°, the sum is 3∠0°, and dividing by 3
             // gives 1∠0°.
-            var Ub1 = Ub*Complex.FromMagnitudeArgument(1, 2*Math.PI/3);
-            var Uc1 = Uc*Complex.FromMagnitudeArgument(1, 4*Math.PI/3);
+            var Ub1 = Ub*Complex.FromPolarCoordinates(1, 2*Math.PI/3);
+            var Uc1 = Uc*Complex.FromPolarCoordinates(1, 4*Math.PI/3);
             var U = Ua + Ub1 + Uc1;
 
             return MakeDataPointComplex(values, sectionName + "Ua", U/3);
