@@ -67,12 +67,12 @@ namespace Oscilloscope.Common
             double a = 0;
             double b = 0;
 
-            var i029 = 0;
+            var sampleIndex = 0;
             for (var j = pointIndex - countPointPeriod + 1; j <= pointIndex; j++)
             {
-                a += points[j].Y * coefficientDFT[harmonicNumber, i029, 0];
-                b -= points[j].Y * coefficientDFT[harmonicNumber, i029, 1];
-                i029++;
+                a += points[j].Y * coefficientDFT[harmonicNumber, sampleIndex, 0];
+                b -= points[j].Y * coefficientDFT[harmonicNumber, sampleIndex, 1];
+                sampleIndex++;
             }
 
             // Scaling by sqrt(2)/N gives an RMS-scaled magnitude. Example: a sine of peak 1 gives
