@@ -711,7 +711,7 @@ namespace Oscilloscope.Common
                     result = UnitType.Resistance;
                 }
                 else if (UnitDegree.Equals(unit, StringComparison.CurrentCultureIgnoreCase)
-                    || UnitDegree.Equals(unit, StringComparison.CurrentCultureIgnoreCase))
+                    || UnitDegreeRus.Equals(unit, StringComparison.CurrentCultureIgnoreCase))
                 {
                     result = UnitType.Degree;
                 }
