@@ -7,7 +7,7 @@ namespace MicrosoftOfficeHelper.Word
 {
     public class WordDocumentHelper : IDisposable
     {
-        private static object mMissing = System.Reflection.Missing.Value;
+        private static object mMissing = Missing.Value;
 
         private Application mWordApplication;
         private bool mQuitOnClose;
@@ -261,8 +261,8 @@ namespace MicrosoftOfficeHelper.Word
                 // The document was already saved under FileName above, so closing with save
                 // changes doesn't bring up a prompt. Without a FileName it closes unsaved, as Save
                 // leaves it, rather than prompting for a path.
-                object cfeSaveOptions = save && !string.IsNullOrWhiteSpace(FileName) ? WdSaveOptions.wdSaveChanges : WdSaveOptions.wdDoNotSaveChanges;
-                mDocument.Close(ref cfeSaveOptions, ref mMissing, ref mMissing);
+                object saveChanges = save && !string.IsNullOrWhiteSpace(FileName) ? WdSaveOptions.wdSaveChanges : WdSaveOptions.wdDoNotSaveChanges;
+                mDocument.Close(ref saveChanges, ref mMissing, ref mMissing);
                 mDocument = null;
             }
 
@@ -364,12 +364,9 @@ namespace MicrosoftOfficeHelper.Word
             // The break goes in after a fresh paragraph, collapsed onto the last character, so it
             // lands at the very end of the content.
             InsertParagraphAfter();
-            object mMissing = Missing.Value;
-            {
-                mDocument.Content.Characters.Last.Collapse(ref mMissing);
-                object page = WdBreakType.wdPageBreak;
-                mDocument.Content.Characters.Last.InsertBreak(ref page);
-            }
+            mDocument.Content.Characters.Last.Collapse(ref mMissing);
+            object page = WdBreakType.wdPageBreak;
+            mDocument.Content.Characters.Last.InsertBreak(ref page);
         }
 
         public void AddHeader(int level, string header, float ParagraphSpaceAfter = -2)
@@ -379,7 +376,6 @@ namespace MicrosoftOfficeHelper.Word
                 return;
             }
 
-            object mMissing = Missing.Value;
             Paragraph pgh = mDocument.Content.Paragraphs.Add(ref mMissing);
             object styleName = HeadingLevelToStyle(level);
             pgh.Range.set_Style(ref styleName);
@@ -416,7 +412,6 @@ namespace MicrosoftOfficeHelper.Word
                 return;
             }
 
-            object mMissing = Missing.Value;
             object linkToFile = false;
             object saveWithDocument = true;
             // The picture is embedded rather than linked, so the saved document doesn't depend on
@@ -443,8 +438,6 @@ namespace MicrosoftOfficeHelper.Word
             {
                 return;
             }
-
-            object mMissing = Missing.Value;
 
             // The table is built on a new paragraph at the end, and a paragraph is added after it
             // so that following content doesn't run into the table.
@@ -495,8 +488,8 @@ namespace MicrosoftOfficeHelper.Word
                 t.Borders.Enable = 1;
             }
 
-            object missingLinkToFile = false;
-            object missingSaveWithDocument = true;
+            object linkToFile = false;
+            object saveWithDocument = true;
             var rowSpanList = new List<RowSpanInfo>();
             for (int row = 0; row < rows; row++)
             {
@@ -550,7 +543,7 @@ namespace MicrosoftOfficeHelper.Word
                     else
                     {
                         InlineShape s = cell.Range.InlineShapes.AddPicture(cellContent.ImageFilePath,
-                            ref missingLinkToFile, ref missingSaveWithDocument, ref mMissing);
+                            ref linkToFile, ref saveWithDocument, ref mMissing);
                         if (!string.IsNullOrWhiteSpace(cellContent.Text))
                         {
                             s.Title = cellContent.Text;
