@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Numerics;
 using static Oscilloscope.Data.ChartData;
@@ -51,23 +52,23 @@ namespace Oscilloscope.Data.CalculatedSignals.Current
 			}
 
 			mErorInputValue = false;
-			Complex i0 = values[correctedName + "Ia"].A1;
-			Complex i1 = values[correctedName + "Ib"].A1;
-			Complex i2 = values[correctedName + "Ic"].A1;
+			Complex ia = values[correctedName + "Ia"].A1;
+			Complex ib = values[correctedName + "Ib"].A1;
+			Complex ic = values[correctedName + "Ic"].A1;
 			// With conjugation the phasor rotation sense flips, which swaps which operator picks
 			// out the negative sequence.
 			if (mConjugate)
 			{
-				i0 = Complex.Conjugate(i0);
-				i1 = Complex.Conjugate(i1);
-				i2 = Complex.Conjugate(i2);
+				ia = Complex.Conjugate(ia);
+				ib = Complex.Conjugate(ib);
+				ic = Complex.Conjugate(ic);
 			}
 
 			// Multiplying by a² (angle -120°, equal to +240°) and by a (angle -240°, equal to
 			// +120°) gives the negative-sequence sum Ia + a²Ib + aIc.
-			Complex i1M = i1 * Complex.FromPolarCoordinates(1, -2.0943951023931953);
-			Complex i2M = i2 * Complex.FromPolarCoordinates(1, -4.1887902047863905);
-			Complex result = i0 + i1M + i2M;
+			Complex a2Ib = ib * Complex.FromPolarCoordinates(1, -2 * Math.PI / 3);
+			Complex aIc = ic * Complex.FromPolarCoordinates(1, -4 * Math.PI / 3);
+			Complex result = ia + a2Ib + aIc;
 
 			// The result is divided by 3, so a balanced system with Ia = 1∠0 gives 0 and a pure
 			// negative-sequence set gives Ia.

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Numerics;
 using static Oscilloscope.Data.ChartData;
@@ -53,23 +54,23 @@ namespace Oscilloscope.Data.CalculatedSignals.Current
 				return null;
 			}
 			mErorInputValue = false;
-			Complex i0 = values[correctedName + "Ia"].A1;
-			Complex i1 = values[correctedName + "Ib"].A1;
-			Complex i2 = values[correctedName + "Ic"].A1;
+			Complex ia = values[correctedName + "Ia"].A1;
+			Complex ib = values[correctedName + "Ib"].A1;
+			Complex ic = values[correctedName + "Ic"].A1;
 			// Conjugating all three phasors reverses their rotation sense, which effectively turns
 			// this sum into the negative-sequence formula.
 			if (mConjugate)
 			{
-				i0 = Complex.Conjugate(i0);
-				i1 = Complex.Conjugate(i1);
-				i2 = Complex.Conjugate(i2);
+				ia = Complex.Conjugate(ia);
+				ib = Complex.Conjugate(ib);
+				ic = Complex.Conjugate(ic);
 			}
 
 			// The angles 2π/3 and 4π/3 are a and a² in the symmetrical-components transform;
 			// example: balanced Ib = 1∠-120° rotated by +120° lines up with Ia.
-			Complex i1M = i1 * Complex.FromPolarCoordinates(1, 2.0943951023931953);
-			Complex i2M = i2 * Complex.FromPolarCoordinates(1, 4.1887902047863905);
-			Complex result = i0 + i1M + i2M;
+			Complex aIb = ib * Complex.FromPolarCoordinates(1, 2 * Math.PI / 3);
+			Complex a2Ic = ic * Complex.FromPolarCoordinates(1, 4 * Math.PI / 3);
+			Complex result = ia + aIb + a2Ic;
 
 			// Dividing by 3 makes a balanced set Ia = 1∠0, Ib = 1∠-120°, Ic = 1∠120° give exactly
 			// Ia.
