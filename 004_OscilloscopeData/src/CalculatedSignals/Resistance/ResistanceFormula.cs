@@ -66,9 +66,8 @@ namespace Oscilloscope.Data.CalculatedSignals.Resistance
 
             // Unit defaults keep eC and iC defined when the type matches no case; the result is
             // then 1 after the warm-up.
-            Complex eC = Complex.FromPolarCoordinates(1, 0);
-            Complex iC = Complex.FromPolarCoordinates(1, 0);
-            Complex t1, t2;
+            Complex eC = Complex.One;
+            Complex iC = Complex.One;
             Complex res;
 
             switch (resistanceName)
@@ -94,20 +93,14 @@ namespace Oscilloscope.Data.CalculatedSignals.Resistance
                 case (int)TypeResistance.U1I1:
                     // The sequence formulas are built with no section or conjugation, so they read
                     // the bare phase names from the same dictionary.
-                    t1 = new PositiveSequenceVoltageFormula().Calculate(values).A1;
-                    t2 = new PositiveSequenceCurrentFormula().Calculate(values).A1;
-
-                    eC = t1;
-                    iC = t2;
+                    eC = new PositiveSequenceVoltageFormula().Calculate(values).A1;
+                    iC = new PositiveSequenceCurrentFormula().Calculate(values).A1;
                         
                     break;
 
                 case (int)TypeResistance.U2I2:
-                    t1 = new NegativeSequenceVoltageFormula().Calculate(values).A1;
-                    t2 = new NegativeSequenceCurrentFormula().Calculate(values).A1;
-
-                    eC = t1;
-                    iC = t2;
+                    eC = new NegativeSequenceVoltageFormula().Calculate(values).A1;
+                    iC = new NegativeSequenceCurrentFormula().Calculate(values).A1;
                         
                     break;
 
@@ -120,11 +113,8 @@ namespace Oscilloscope.Data.CalculatedSignals.Resistance
                     break;
 
                 case (int)TypeResistance.Uo3Io:
-                    t1 = new ZeroSequenceVoltageFormula().Calculate(values).A1;
-                    t2 = new ZeroSequenceCurrentFormula().Calculate(values).A1;
-
-                    eC = t1;
-                    iC = t2;
+                    eC = new ZeroSequenceVoltageFormula().Calculate(values).A1;
+                    iC = new ZeroSequenceCurrentFormula().Calculate(values).A1;
                         
                     break;
 
@@ -155,7 +145,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Resistance
 
             // Zero is returned during the first mCountPointPeriod calls of each sweep and whenever
             // the current is exactly zero, so the division never runs on a zero current.
-            res = Complex.FromPolarCoordinates(0, 0);
+            res = Complex.Zero;
 
             if (xLimitIndex >= mCountPointPeriod && iC.Magnitude > 0)
             {
