@@ -94,8 +94,8 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 					break;
 			}
 
-			var Ua = Ulin_1.Calculate(values).A1;
-			var Ub = Ulin_2.Calculate(values).A1;
+			var uSection1 = Ulin_1.Calculate(values).A1;
+			var uSection2 = Ulin_2.Calculate(values).A1;
 
 			var sectionNumber = (int)values["SectionNumber"].A1.Real;
 			var delta_fi = 0.0;
@@ -110,31 +110,31 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 					// The difference is wrapped into (-π, π] before halving, so the correction
 					// always lies within ±π/2. For example, own phase 170° and other phase -170°
 					// give a raw 340°, which wraps to -20° and gives a correction of -10°.
-					if (Ua.Magnitude > 0.05 * Ub.Magnitude)
-						delta_fi = ToCorrectAngleRange(Ua.Phase - Ub.Phase, +Math.PI, -Math.PI) / 2;
+					if (uSection1.Magnitude > 0.05 * uSection2.Magnitude)
+						delta_fi = ToCorrectAngleRange(uSection1.Phase - uSection2.Phase, +Math.PI, -Math.PI) / 2;
 					else delta_fi = 0;
 				}
 				else if (sectionNumber == 2)
 				{
-					if (Ub.Magnitude > 0.05 * Ua.Magnitude)
-						delta_fi = ToCorrectAngleRange(Ub.Phase - Ua.Phase, +Math.PI, -Math.PI) / 2;
+					if (uSection2.Magnitude > 0.05 * uSection1.Magnitude)
+						delta_fi = ToCorrectAngleRange(uSection2.Phase - uSection1.Phase, +Math.PI, -Math.PI) / 2;
 					else delta_fi = 0;
 				}
 			}
 
 			var k = values["kp"].A1.Real;
-			var U = new Complex(0, 0);
+			var U = Complex.Zero;
 
 			// The sum gives the own section weight 1 and the other section weight kp. A
 			// SectionNumber other than 1 or 2 leaves U at zero, so its phase is 0.
 			if (delta_fi == 0)
-				if (sectionNumber == 1) U = Ua + Ub * k;
-				else if (sectionNumber == 2) U = Ub + Ua * k;
+				if (sectionNumber == 1) U = uSection1 + uSection2 * k;
+				else if (sectionNumber == 2) U = uSection2 + uSection1 * k;
 
 			if ((delta_fi != 0) && (sectionNumber == 1))
-				U = Ua + Ub * k * Complex.FromPolarCoordinates(1, delta_fi);
+				U = uSection1 + uSection2 * k * Complex.FromPolarCoordinates(1, delta_fi);
 			else if ((delta_fi != 0) && (sectionNumber == 2))
-				U = Ub + Ua * k * Complex.FromPolarCoordinates(1, delta_fi);
+				U = uSection2 + uSection1 * k * Complex.FromPolarCoordinates(1, delta_fi);
 
 			// The output is keyed to Ia and keeps only the current's magnitude; U contributes its
 			// phase alone.

@@ -36,14 +36,11 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 			}
 			mErorInputValue = false;
 
-			// Ua and Ub here are positive-sequence voltages of sections 1 and 2, not phase
-			// voltages. The current comes from the unprefixed Ia/Ib/Ic inputs.
-			var Ua1 = new PositiveSequenceVoltageFormula( "1");
-			CalculatedSignalFormula Ub1 = new PositiveSequenceVoltageFormula("2");
-			CalculatedSignalFormula I1 = new PositiveSequenceCurrentFormula();
-			var Ua = Ua1.Calculate(values).A1;
-			var Ub = Ub1.Calculate(values).A1;
-			var I = I1.Calculate(values).A1;
+			// The voltages are the positive-sequence voltages of sections 1 and 2. The current comes
+			// from the unprefixed Ia/Ib/Ic inputs.
+			var uSection1 = new PositiveSequenceVoltageFormula("1").Calculate(values).A1;
+			var uSection2 = new PositiveSequenceVoltageFormula("2").Calculate(values).A1;
+			var I = new PositiveSequenceCurrentFormula().Calculate(values).A1;
 
 			var sectionNumber = (int)values["SectionNumber"].A1.Real;
 			var delta_fi = 0.0;
@@ -56,30 +53,30 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 				{
 					// The wrapped difference in (-π, π] is halved, so the rotation stays within
 					// ±π/2.
-					if (Ua.Magnitude > 0.05 * Ub.Magnitude)
-						delta_fi = ToCorrectAngleRange(Ua.Phase - Ub.Phase, +Math.PI, -Math.PI) / 2;
+					if (uSection1.Magnitude > 0.05 * uSection2.Magnitude)
+						delta_fi = ToCorrectAngleRange(uSection1.Phase - uSection2.Phase, +Math.PI, -Math.PI) / 2;
 					else delta_fi = 0;
 				}
 				else if (sectionNumber == 2)
 				{
-					if (Ub.Magnitude > 0.05 * Ua.Magnitude)
-						delta_fi = ToCorrectAngleRange(Ub.Phase - Ua.Phase, +Math.PI, -Math.PI) / 2;
+					if (uSection2.Magnitude > 0.05 * uSection1.Magnitude)
+						delta_fi = ToCorrectAngleRange(uSection2.Phase - uSection1.Phase, +Math.PI, -Math.PI) / 2;
 					else delta_fi = 0;
 				}
 			}
 
 			var k = values["kp"].A1.Real;
-			var U = new Complex(0, 0);
+			var U = Complex.Zero;
 
 			// A SectionNumber outside 1 and 2 leaves U at zero, so its phase is 0.
 			if (delta_fi == 0)
-				if (sectionNumber == 1) U = Ua + Ub * k;
-				else if (sectionNumber == 2) U = Ub + Ua * k;
+				if (sectionNumber == 1) U = uSection1 + uSection2 * k;
+				else if (sectionNumber == 2) U = uSection2 + uSection1 * k;
 
 			if ((delta_fi != 0) && (sectionNumber == 1))
-				U = Ua + Ub * k * Complex.FromPolarCoordinates(1, delta_fi);
+				U = uSection1 + uSection2 * k * Complex.FromPolarCoordinates(1, delta_fi);
 			else if ((delta_fi != 0) && (sectionNumber == 2))
-				U = Ub + Ua * k * Complex.FromPolarCoordinates(1, delta_fi);
+				U = uSection2 + uSection1 * k * Complex.FromPolarCoordinates(1, delta_fi);
 
 			// Only the phase of U affects the result; the magnitude is |I1|.
 			return MakeDataPointComplex(
