@@ -80,8 +80,8 @@ namespace Oscilloscope.Data.CalculatedSignals.Current
 			DataPoint pointC = values[correctedName + "Ic"].Point;
 			// Phase B is rebuilt as -(Ia + Ic), which holds only when the three phase currents sum
 			// to zero.
-			double pointAngle = -(pointA.Y + pointC.Y);
-			mPoints[mIteration] = new DataPoint(pointA.X, pointAngle);
+			double ib = -(pointA.Y + pointC.Y);
+			mPoints[mIteration] = new DataPoint(pointA.X, ib);
 			Complex a1;
 			Complex a2;
 			// Until a full period of samples is stored there is no complete DFT window, so both
@@ -99,7 +99,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Current
 				a2 = OscMath.FourierCalculation(mPoints, mIteration, mCountPointPeriod, 2, mCoefficientDFT);
 			}
 
-			return MakeDataPointComplex(values, correctedName + "Ia", pointAngle, a1, a2);
+			return MakeDataPointComplex(values, correctedName + "Ia", ib, a1, a2);
 		}
 
 		#endregion

@@ -78,8 +78,8 @@ namespace Oscilloscope.Data.CalculatedSignals.Current
 			DataPoint pointX2 = values[correctedName + "Ix2"].Point;
 			// The instantaneous difference Ix1 - Ix2 is stored so its harmonics can be taken like
 			// any measured signal.
-			double pointAngle = pointX1.Y - pointX2.Y;
-			mPoints[mIteration] = new DataPoint(pointX1.X, pointAngle);
+			double iDif = pointX1.Y - pointX2.Y;
+			mPoints[mIteration] = new DataPoint(pointX1.X, iDif);
 			Complex a1;
 			Complex a2;
 			// Fewer than one period of stored samples gives no full DFT window, so NaN is returned
@@ -94,7 +94,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Current
 				a1 = OscMath.FourierCalculation(mPoints, mIteration, mCountPointPeriod, 1, mCoefficientDFT);
 				a2 = OscMath.FourierCalculation(mPoints, mIteration, mCountPointPeriod, 2, mCoefficientDFT);
 			}
-			return MakeDataPointComplex(values, correctedName + "Ix1", pointAngle, a1, a2);
+			return MakeDataPointComplex(values, correctedName + "Ix1", iDif, a1, a2);
 		}
 
 		#endregion

@@ -143,15 +143,15 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
 
             // The phase pair is read with the section prefix, while the type override above is
             // read by its bare name.
-            DataPoint ua = values[keyForResult + key_1].Point;
-            DataPoint ub = values[keyForResult + key_2].Point;
+            DataPoint um = values[keyForResult + key_1].Point;
+            DataPoint un = values[keyForResult + key_2].Point;
 
             // The difference of instantaneous samples gives the line voltage waveform, e.g. Ua =
             // 100, Ub = −50 gives Uab = 150.
-            double u0 = ua.Y - ub.Y;
+            double umn = um.Y - un.Y;
 
             // Добавляем точку, что-то считаем и выводим
-            mPoints[mIteration] = new DataPoint(ua.X, u0);
+            mPoints[mIteration] = new DataPoint(um.X, umn);
             Complex value1, value2;
 
             // As in the zero sequence formula, harmonics stay NaN until one period of points is
@@ -167,7 +167,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
                 value2 = OscMath.FourierCalculation(mPoints, mIteration, mCountPointPeriod, 2, mCoefficientDFT);
             }
 
-            return MakeDataPointComplex(values, keyForResult + ValueName.Ua, u0, value1, value2);
+            return MakeDataPointComplex(values, keyForResult + ValueName.Ua, umn, value1, value2);
         } 
         #endregion
     }
