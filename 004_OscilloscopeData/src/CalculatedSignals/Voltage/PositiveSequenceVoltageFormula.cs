@@ -42,7 +42,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
         public override DataPointComplex Calculate(Dictionary<string, DataPointComplex> values)
         {
             String keyForResult = mSectionName;
-            if (String.IsNullOrEmpty(keyForResult) == true)
+            if (String.IsNullOrEmpty(keyForResult))
             {
                 keyForResult = String.Empty;
             }
@@ -75,12 +75,11 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
             Complex ub2 = ub * Complex.FromPolarCoordinates(1, 2 * Math.PI / 3);
             Complex uc2 = uc * Complex.FromPolarCoordinates(1, 4 * Math.PI / 3);
 
-            // Despite the name u2, this holds three times the positive sequence value before the
-            // division below.
-            Complex u2 = ua + ub2 + uc2;
+            // Three times the positive sequence value until the division below.
+            Complex u1 = ua + ub2 + uc2;
 
             // return value
-            return MakeDataPointComplex(values, keyForResult + ValueName.Ua, u2 / 3);
+            return MakeDataPointComplex(values, keyForResult + ValueName.Ua, u1 / 3);
         } 
         #endregion
     }

@@ -64,7 +64,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
             }
 
             String keyForResult = mSectionName;
-            if (String.IsNullOrEmpty(keyForResult) == true)
+            if (String.IsNullOrEmpty(keyForResult))
             {
                 keyForResult = String.Empty;
             }

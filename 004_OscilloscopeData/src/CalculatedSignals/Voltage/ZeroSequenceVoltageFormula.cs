@@ -35,7 +35,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
         public override DataPointComplex Calculate(Dictionary<string, DataPointComplex> values)
         {
             String keyForResult = mSectionName;
-            if (String.IsNullOrEmpty(keyForResult) == true)
+            if (String.IsNullOrEmpty(keyForResult))
             {
                 keyForResult = String.Empty;
             }
