@@ -44,9 +44,11 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 			}
 			mErorInputValue = false;
 
-			// Separate PowerFormula instances read the same section's inputs. The sign of P is kept,
-			// so a reverse power flow gives a negative cos φ.
-			double retValue = (new PowerFormula(false, false, mSectionName).Calculate(values)).Point.Y / Math.Sqrt((new PowerFormula(false, false, mSectionName).Calculate(values)).Point.Y * (new PowerFormula(false, false, mSectionName).Calculate(values)).Point.Y + (new PowerFormula(true, false, mSectionName).Calculate(values)).Point.Y * (new PowerFormula(true, false, mSectionName).Calculate(values)).Point.Y);
+			// PowerFormula instances of the same section give P and Q. The sign of P is kept, so a
+			// reverse power flow gives a negative cos φ.
+			double p = new PowerFormula(false, false, mSectionName).Calculate(values).Point.Y;
+			double q = new PowerFormula(true, false, mSectionName).Calculate(values).Point.Y;
+			double retValue = p / Math.Sqrt(p * p + q * q);
 
 			return MakeDataPointComplex(values, sectionName + "Ua", retValue);
 		}

@@ -45,9 +45,11 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 			}
 			mErorInputValue = false;
 
-			// Each power is computed twice through new instances of the same section. For example,
-			// P = 3 and Q = 4 give 5.
-			double retValue = Math.Sqrt((new PowerFormula(false, false, mSectionName).Calculate(values)).Point.Y * ((new PowerFormula(false, false, mSectionName).Calculate(values)).Point.Y) + ((new PowerFormula(true, false, mSectionName).Calculate(values)).Point.Y * ((new PowerFormula(true, false, mSectionName).Calculate(values)).Point.Y)));
+			// PowerFormula instances of the same section give P and Q. For example, P = 3 and Q = 4
+			// give 5.
+			double p = new PowerFormula(false, false, mSectionName).Calculate(values).Point.Y;
+			double q = new PowerFormula(true, false, mSectionName).Calculate(values).Point.Y;
+			double retValue = Math.Sqrt(p * p + q * q);
 
 			return MakeDataPointComplex(values, sectionName + "Ua", retValue);
 		}
@@ -71,8 +73,8 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 			}
 			mErorInputValue = false;
 
-			double retValueReal = (new PowerFormula(false, false, mSectionName).Calculate(values)).Point.Y;
-			double retValueImaginary = (new PowerFormula(true, false, mSectionName).Calculate(values)).Point.Y;
+			double retValueReal = new PowerFormula(false, false, mSectionName).Calculate(values).Point.Y;
+			double retValueImaginary = new PowerFormula(true, false, mSectionName).Calculate(values).Point.Y;
 
 			return MakeDataPointComplex(values, sectionName + "Ua", new System.Numerics.Complex(retValueReal, retValueImaginary));
 		}

@@ -97,7 +97,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Power
 			// active, and any other value means reactive.
 			if (values.ContainsKey("RA"))
 			{
-				reactive = values["RA"].A1.Real == 0 ? false : true;
+				reactive = values["RA"].A1.Real != 0;
 			}
 
 			double retValue = CalcPhasePower(values[sectionName + "Ua"], values[sectionName + "Ia"], reactive) + CalcPhasePower(values[sectionName + "Ub"], values[sectionName + "Ib"], reactive) + CalcPhasePower(values[sectionName + "Uc"], values[sectionName + "Ic"], reactive);
