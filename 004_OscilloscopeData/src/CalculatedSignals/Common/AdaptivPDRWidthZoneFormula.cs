@@ -52,16 +52,13 @@ namespace Oscilloscope.Data.CalculatedSignals.Common
 			// When the ratio has not already been applied, the current is scaled by Ktr to match
 			// Ish.
 			currentRms = transformationRatioChecked ? currentRms : currentRms * values["Ktr"].A1.Real;
-			double value1 = values["Ish"].A1.Real;
-			double value2 = currentRms;
+			double shortCircuitCurrent = values["Ish"].A1.Real;
 			// This equals 1 + Ish/I; a zero current makes it infinite, and the resulting angle
 			// becomes 0.
-			double resultValue = 1 + 1 / (value2 / value1);
-			double resultValue_2 =  4 *  System.Math.Sqrt(resultValue);
-			double resultValue_3 = 1 / resultValue_2;
+			double resultValue = 1 + 1 / (currentRms / shortCircuitCurrent);
 			// 1/(4√(1+Ish/I)) is treated as radians and converted to degrees; for example, Ish =
 			// 3I gives 0.125 rad ≈ 7.16°.
-			resultValue = resultValue_3 * (180 / System.Math.PI);
+			resultValue = 1 / (4 * System.Math.Sqrt(resultValue)) * (180 / System.Math.PI);
 			// The zone width is capped at 10 degrees.
 			if (resultValue > 10)
 			{
