@@ -104,7 +104,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Common
 					derivativeValue = values[correctedName + "X"].Point.Y - mPointMemory;
 					mPointMemory = values[correctedName + "X"].Point.Y;
 					break;
-			};
+			}
 
 
 			double resultValue = 0;

@@ -32,7 +32,7 @@ namespace Oscilloscope.Data.CalculatedSignals.Common
 			mErorInputValue = false;
 			// Only the second-harmonic phasor of X is passed on, so nothing is produced until the
 			// source has computed A2.
-			return MakeDataPointComplex(values, "X", (values["X"].A2));
+			return MakeDataPointComplex(values, "X", values["X"].A2);
 		}
 	}
 }

@@ -52,19 +52,19 @@ namespace Oscilloscope.Data.CalculatedSignals.Voltage
         // Рассчитать
         public override DataPointComplex Calculate(Dictionary<string, DataPointComplex> values)
         {
-            String keyForResult = this.mSectionName;
+            String keyForResult = mSectionName;
             if (String.IsNullOrEmpty(keyForResult))
                 keyForResult = String.Empty;
             else
                 keyForResult += ".";
 
             // Если неправильно задано имя, то выходим из функции
-            if (!base.IsInputDataCorrect(keyForResult, values, CorrectNameInputValue))
+            if (!IsInputDataCorrect(keyForResult, values, CorrectNameInputValue))
             {
-                base.mErorInputValue = true;
+                mErorInputValue = true;
                 return null;
             }
-            base.mErorInputValue = false;
+            mErorInputValue = false;
 
             // xLimitIndex counts calls; after mPointCount calls it wraps to 0 and the stored
             // previous magnitude is cleared, so each sweep starts fresh. A pointCount of 0 never
