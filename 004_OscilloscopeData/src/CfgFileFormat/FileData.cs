@@ -1,9 +1,5 @@
-#region
-
 using System;
 using System.Collections.Generic;
-
-#endregion
 
 namespace Oscilloscope.Data.CfgFileFormat
 {

@@ -19,7 +19,7 @@ namespace Oscilloscope.Data.FreqSignals
 
             // Max throws on an empty spectrum; in percent mode every column is divided by this
             // largest harmonic, and a zero maximum gives zero columns.
-            double max = arrayFreqPoints.Max(p => p);
+            double max = arrayFreqPoints.Max();
 
             for (int j = 0; j < arrayFreqPoints.Length; j++)
             {
