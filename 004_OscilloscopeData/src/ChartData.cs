@@ -574,11 +574,11 @@ namespace Oscilloscope.Data
 			public readonly Complex A1;
 			public readonly Complex A2;
 
-			public DataPointComplex(DataPoint point, Complex mA1, Complex mA2)
+			public DataPointComplex(DataPoint point, Complex a1, Complex a2)
 			{
 				Point = point;
-				A1    = mA1;
-				A2    = mA2;
+				A1    = a1;
+				A2    = a2;
 			}
 
 			/// <summary>
