@@ -100,22 +100,22 @@ namespace Oscilloscope.Data.CalculatedSignals.Frequency
 			}
 			mPointMemory = values[sectionName + "X"].A1.Phase;
 
-			var dt = 0.0;
+			var dfdt = 0.0;
 			// One more sample is needed so that mPointMemory_f holds a real estimate and not the
 			// nominal value.
 			if (xLimitIndex > mCountPointPeriod + 1)
 			{
 				// Multiplying by N·f0, the sample rate, turns the per-sample change into Hz/s. For
 				// example, a change of 0.01 Hz times 1600 gives 16 Hz/s.
-				dt = (f - mPointMemory_f) * mCountPointPeriod * mFrequency;
+				dfdt = (f - mPointMemory_f) * mCountPointPeriod * mFrequency;
 			}
 			else
 			{
-				dt = 0;
+				dfdt = 0;
 			}
 			mPointMemory_f = f;
 
-			return MakeDataPointComplex(values, sectionName + "X", dt);
+			return MakeDataPointComplex(values, sectionName + "X", dfdt);
 		}
 	}
 }
